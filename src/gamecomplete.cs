@@ -158,6 +158,7 @@ public class gamecomplete : MonoBehaviour {
 		} else if (btn_name == "setting") {
 			GetComponent<AudioSource> ().PlayOneShot (Buttonaudiclip, 1f);
 			settingPanel.SetActive (true);
+			mainPanel.SetActive (false);
 		}
 		else if (btn_name == "quitYes") {
 			GetComponent<AudioSource> ().PlayOneShot (Buttonaudiclip, 1f);
