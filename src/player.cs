@@ -139,9 +139,9 @@ public class player : MonoBehaviour
             coll.gameObject.GetComponent<BoxCollider>().enabled = false;
             GameObject.FindGameObjectWithTag("stop").GetComponent<BoxCollider>().enabled = true;
             GameObject.FindGameObjectWithTag("TextStop").GetComponent<BoxCollider>().enabled = true;
-            // Shows the warning at once if red is set. After that, stoptext follows redLight
-            // instead.
-            if (TrafficLightsControl1.instance.red)
+            // Shows the warning at once while the light is red. After that, stoptext follows
+            // redLight.
+            if (TrafficLightsControl1.instance.redLight)
             {
                 GameManager.instance.Text.SetActive(true);
                  
@@ -180,7 +180,7 @@ public class player : MonoBehaviour
             coll.gameObject.GetComponent<BoxCollider>().enabled = false;
             GameObject.FindGameObjectWithTag("stop1").GetComponent<BoxCollider>().enabled = true;
             GameObject.FindGameObjectWithTag("TextStop1").GetComponent<BoxCollider>().enabled = true;
-            if (TrafficLightsControl1.instance.red)
+            if (TrafficLightsControl1.instance.redLight)
             {
                 GameManager.instance.Text.SetActive(true);
 
@@ -217,7 +217,7 @@ public class player : MonoBehaviour
             coll.gameObject.GetComponent<BoxCollider>().enabled = false;
             GameObject.FindGameObjectWithTag("stop2").GetComponent<BoxCollider>().enabled = true;
             GameObject.FindGameObjectWithTag("TextStop2").GetComponent<BoxCollider>().enabled = true;
-            if (TrafficLightsControl1.instance.red)
+            if (TrafficLightsControl1.instance.redLight)
             {
                 GameManager.instance.Text.SetActive(true);
 
