@@ -66,15 +66,15 @@ public class MenuTests : Played {
 	[Fact]
 	public void ShowroomWalksTheTrucksBothWaysWithWrap () {
 		Run ("Buttons play", "wait 3.1");
-		string[] expected = { "Truck1 BuyButton", "Truck2 BuyButton", "Truck0 playButtonTruck", "Truck2 BuyButton" };
-		string[] moves = { "right", "right", "right", "left" };
-		for (int i = 0; i < 4; i++) {
-			string shown = Run ("leftRight " + moves [i], "show");
-			string[] want = expected [i].Split (' ');
-			Assert.Contains (want [1], shown);
-			Assert.DoesNotContain (want [1] == "BuyButton" ? "playButtonTruck" : "BuyButton", shown);
+		(string move, int truck, string button, string hidden)[] steps = {
+			("right", 1, "BuyButton", "playButtonTruck"), ("right", 2, "BuyButton", "playButtonTruck"),
+			("right", 0, "playButtonTruck", "BuyButton"), ("left", 2, "BuyButton", "playButtonTruck") };
+		foreach (var (move, truck, button, hidden) in steps) {
+			string shown = Run ("leftRight " + move, "show");
+			Assert.Contains (button, shown);
+			Assert.DoesNotContain (hidden, shown);
 			for (int t = 0; t < 3; t++)
-				Assert.StartsWith ($"Truck{t} {("Truck" + t == want [0] ? "active" : "inactive")}", Run ("show Truck" + t));
+				Assert.StartsWith ($"Truck{t} {(t == truck ? "active" : "inactive")}", Run ("show Truck" + t));
 		}
 	}
 
