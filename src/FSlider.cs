@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class FSlider : MonoBehaviour {
-	float loadtime = Time.time;
+	float loadtime;
 	// Use this for initialization
 	void Start () {
 		gameObject.GetComponent<UnityEngine.UI.Image>().fillAmount = 0;

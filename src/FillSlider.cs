@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 public class FillSlider : MonoBehaviour {
-	float loadtime = Time.time;
+	float loadtime;
 	// Use this for initialization
 	void Start () {
 		gameObject.GetComponent<Image> ().fillAmount = 0;

@@ -120,8 +120,8 @@ public class GameManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		int minutes = Mathf.FloorToInt (gamecomplete.currenttimeoflevel / 60F);
-		int seconds = Mathf.FloorToInt (gamecomplete.currenttimeoflevel - minutes * 60);
+		int minutes = Mathf.FloorToInt (Mathf.Max (gamecomplete.currenttimeoflevel, 0) / 60F);
+		int seconds = Mathf.FloorToInt (Mathf.Max (gamecomplete.currenttimeoflevel, 0) - minutes * 60);
 		timeText.text = string.Empty + string.Format ("{00:00}:{01:00}",minutes,seconds);
 		if (gamecomplete.currenttimeoflevel >= 0) {
 			if (GamePlaypanel.active == true) {
@@ -178,8 +178,8 @@ public class GameManager : MonoBehaviour {
 				PlayerPrefs.SetInt ("level", gamecomplete.currentlevel);
 				print (PlayerPrefs.GetInt ("level"));
 				print ("Level");
-				player.instance.combool = true;
 			}
+			player.instance.combool = true;
 			GameObject.FindGameObjectWithTag ("Player").GetComponent<RCCCarControllerV2> ().GetComponent<Rigidbody> ().isKinematic = true;
 		}
 	}

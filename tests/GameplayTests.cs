@@ -46,7 +46,7 @@ public class GameplayTests : Played {
 	}
 
 	[Fact]
-	public void OnlyTheFirstClearOfTheNewestLevelPays () {
+	public void OnlyTheFirstClearOfTheNewestLevelPays_AndAReplayClearedInItsLastSecondsStaysComplete () {
 		Play (1);
 		Clear (1);
 		Run ("Next");
@@ -54,9 +54,11 @@ public class GameplayTests : Played {
 		Clear (2);
 		Run ("Next");
 		Play (1);
+		Run ("wait 76");
 		Clear (1);
 		Assert.Contains ("coins=600 level=2", Run ("show"));
 		Assert.Contains ("GameCompletepanel", Run ("show"));
+		Assert.Equal (0, Printed ("time over"));
 	}
 
 	[Fact]

@@ -104,5 +104,6 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static int FloorToInt (float f) => (int)Math.Floor (f);
+		public static float Max (float a, float b) => Math.Max (a, b);
 	}
 }
