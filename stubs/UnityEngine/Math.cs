@@ -39,7 +39,7 @@ namespace UnityEngine {
 			this.z = z;
 			this.w = w;
 		}
-		public static Quaternion identity => new Quaternion (0, 0, 0, 1);
+		internal static Quaternion identity => new Quaternion (0, 0, 0, 1);
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) => new Quaternion (
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -53,14 +53,14 @@ namespace UnityEngine {
 			return v + q.w * t + Vector3.Cross (u, t);
 		}
 
-		public static Quaternion AngleAxis (float angle, Vector3 axis) {
+		internal static Quaternion AngleAxis (float angle, Vector3 axis) {
 			Vector3 n = axis.normalized;
 			double half = angle * Math.PI / 360;
 			float s = (float)Math.Sin (half);
 			return new Quaternion (n.x * s, n.y * s, n.z * s, (float)Math.Cos (half));
 		}
 		// Z first, then X, then Y, as the engine turns Euler angles.
-		public static Quaternion Euler (float x, float y, float z) => AngleAxis (y, Vector3.up) * AngleAxis (x, new Vector3 (1, 0, 0)) * AngleAxis (z, Vector3.forward);
+		internal static Quaternion Euler (float x, float y, float z) => AngleAxis (y, Vector3.up) * AngleAxis (x, new Vector3 (1, 0, 0)) * AngleAxis (z, Vector3.forward);
 		internal static Quaternion Inverse (Quaternion q) => new Quaternion (-q.x, -q.y, -q.z, q.w);
 
 		public static Quaternion LookRotation (Vector3 forward, Vector3 upwards) {

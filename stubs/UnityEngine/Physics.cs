@@ -17,7 +17,7 @@ namespace UnityEngine {
 	}
 
 	public class WheelCollider : Collider {
-		public float radius = 0.5f;
+		internal float radius = 0.5f;
 
 		/// <summary>A ray down from the wheel, its radius long, reports the box under it.</summary>
 		public bool GetGroundHit (out WheelHit hit) {
