@@ -77,8 +77,8 @@ public class gamecomplete : MonoBehaviour {
 		PlayerPrefs.SetInt ("Truck0",1);
 		PlayerPrefs.SetInt ("Car0",1);
 
-		for (int wh = 0; wh <= PlayerPrefs.GetInt ("level"); wh++) {
-				lvls.transform.GetChild (wh).GetComponent<Button> ().interactable = true;
+		for (int i = 0; i <= PlayerPrefs.GetInt ("level"); i++) {
+				lvls.transform.GetChild (i).GetComponent<Button> ().interactable = true;
 		}
 		if (levleselect == true) {
 			levleselect = false;
@@ -256,13 +256,13 @@ public class gamecomplete : MonoBehaviour {
 		print (currentTruck);
 	}
 
-	public void leftRight (string indx){
+	public void leftRight (string direction){
 		notEnoughCoinsPanel.SetActive (false);
 		if (TruckSelectionPanel.activeSelf == true) {
-			if (indx == "right") {
+			if (direction == "right") {
 				audio.PlayOneShot (Buttonaudiclip, 1f);
 				Truckindex++;
-			} else if (indx == "left") {
+			} else if (direction == "left") {
 				audio.PlayOneShot (Buttonaudiclip, 1f);
 				Truckindex--;
 			}
