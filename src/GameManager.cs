@@ -122,7 +122,7 @@ public class GameManager : MonoBehaviour {
 	void Update () {
 		int minutes = Mathf.FloorToInt (Mathf.Max (gamecomplete.currenttimeoflevel, 0) / 60F);
 		int seconds = Mathf.FloorToInt (Mathf.Max (gamecomplete.currenttimeoflevel, 0) - minutes * 60);
-		timeText.text = string.Empty + string.Format ("{00:00}:{01:00}",minutes,seconds);
+		timeText.text = string.Format ("{00:00}:{01:00}",minutes,seconds);
 		if (gamecomplete.currenttimeoflevel >= 0) {
 			if (GamePlaypanel.active == true) {
 				gamecomplete.currenttimeoflevel -= Time.deltaTime;
