@@ -13,7 +13,7 @@ namespace UnityEngine {
 			this.z = z;
 		}
 		public static Vector3 up => new Vector3 (0, 1, 0);
-		public static Vector3 forward => new Vector3 (0, 0, 1);
+		internal static Vector3 forward => new Vector3 (0, 0, 1);
 		public float magnitude => (float)Math.Sqrt (x * x + y * y + z * z);
 		public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : new Vector3 ();
 		internal float this [int i] => i == 0 ? x : i == 1 ? y : z;
@@ -31,9 +31,9 @@ namespace UnityEngine {
 	}
 
 	public struct Quaternion {
-		public float x, y, z, w;
+		internal float x, y, z, w;
 
-		public Quaternion (float x, float y, float z, float w) {
+		internal Quaternion (float x, float y, float z, float w) {
 			this.x = x;
 			this.y = y;
 			this.z = z;
